@@ -1,0 +1,25 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class SceneAndURLLoader : MonoBehaviour {
+
+    PauseMenu m_PauseMenu;
+
+
+    void Awake()
+    {
+        m_PauseMenu = GetComponentInChildren<PauseMenu>();
+    }
+
+    public void SceneLoad(string sceneName)
+    {
+        // The pause menu is switched off before LoadScene replaces the current scene.
+        m_PauseMenu.MenuOff();
+        SceneManager.LoadScene(sceneName);
+    }
+
+    public void LoadURL(string url)
+    {
+        Application.OpenURL(url);
+    }
+}
