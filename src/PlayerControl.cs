@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Rewired;
 using UnityEngine.SceneManagement;
 
 public class PlayerControl : MonoBehaviour

@@ -3,18 +3,18 @@ using UnityEngine.SceneManagement;
 
 public class SceneAndURLLoader : MonoBehaviour {
 
-    PauseMenu m_PauseMenu;
+    PausePanel m_PauseMenu;
 
 
     void Awake()
     {
-        m_PauseMenu = GetComponentInChildren<PauseMenu>();
+        m_PauseMenu = GetComponentInChildren<PausePanel>();
     }
 
     public void SceneLoad(string sceneName)
     {
         // The pause menu is switched off before LoadScene replaces the current scene.
-        m_PauseMenu.MenuOff();
+        m_PauseMenu.Resume();
         SceneManager.LoadScene(sceneName);
     }
 
