@@ -31,11 +31,6 @@ public class Object
 
 	public static void Destroy(Object o)
 	{
-		if (o is Component c)
-		{
-			c.gameObject.components.Remove(c);
-			return;
-		}
 		foreach (var g in Host.Tree((GameObject)o))
 		{
 			g.destroyed = true;
@@ -81,16 +76,9 @@ public class GameObject : Object
 
 	public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 	public T[] GetComponents<T>() => components.OfType<T>().ToArray();
-	public T GetComponentInChildren<T>() => Host.Tree(this).Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().FirstOrDefault();
 	public static GameObject FindGameObjectWithTag(string t) => Host.Live().FirstOrDefault(g => g.tag == t);
 
-	public void SendMessage(string method, object value)
-	{
-		foreach (var c in components.ToList())
-		{
-			Host.Call(c, method, value);
-		}
-	}
+	public void SendMessage(string method, object value) => components.ToList().ForEach(c => Host.Call(c, method, value));
 }
 
 public class Component : Object
@@ -99,7 +87,7 @@ public class Component : Object
 	public Transform transform => gameObject.transform;
 	public override string ToString() => gameObject.name;
 	public T GetComponent<T>() => gameObject.GetComponent<T>();
-	public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
+	public T GetComponentInChildren<T>() => Host.Tree(gameObject).Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().FirstOrDefault();
 }
 
 public class Behaviour : Component
@@ -419,6 +407,7 @@ public static class Host
 	public static void Reset()
 	{
 		prefs.Clear();
+		quit = false;
 		Input.held.Clear();
 		Time.timeScale = 1;
 	}
