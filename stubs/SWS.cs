@@ -69,8 +69,9 @@ namespace SWS
 			if (way.magnitude <= step)
 			{
 				next = (next + 1) % waypoints.Length;
+				step = way.magnitude;
 			}
-			transform.position += way.magnitude <= step ? way : way.normalized * step;
+			transform.position += way.normalized * step;
 		}
 	}
 }

@@ -433,11 +433,12 @@ public static class Host
 	public static void Touch(GameObject a, GameObject b)
 	{
 		Collider ca = a.GetComponent<Collider>(), cb = b.GetComponent<Collider>();
+		bool trigger = ca.isTrigger || cb.isTrigger;
 		foreach (var (x, y, other) in new[] { (a, b, cb), (b, a, ca) })
 		{
 			foreach (var c in x.components.ToList())
 			{
-				if (ca.isTrigger || cb.isTrigger)
+				if (trigger)
 				{
 					Call(c, "OnTriggerEnter", other);
 					continue;
