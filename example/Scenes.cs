@@ -40,7 +40,7 @@ public static class Scenes
 		for (int n = 1; n <= 15; n++)
 		{
 			int level = n;
-			Host.Prefab("Level/Level0" + n, () => Level(level));
+			Host.Prefab("Level/Level" + n.ToString("00"), () => Level(level));
 		}
 	}
 
@@ -141,7 +141,7 @@ public static class Scenes
 
 	static GameObject Level(int n)
 	{
-		var g = Go("Level0" + n);
+		var g = Go("Level" + n.ToString("00"));
 		Box(Go("Ground", g, y: -1, tag: "Ground"), 100, 1, 400);
 		Box(Go("Wall", g, 8, 1, 30), 1, 3, 20);
 		Box(Go("Water", g, z: 100 + n, tag: "water"), 20, 1, 10, true);

@@ -81,7 +81,7 @@ public class GameManager : MonoBehaviour
     private void InstantiateLevel()
     {
         // For currentlevel 3 this loads "Level/Level03" from a Resources folder.
-        Instantiate(Resources.Load("Level/Level0" + Constants.currentlevel));
+        Instantiate(Resources.Load("Level/Level" + Constants.currentlevel.ToString("00")));
     }
 
 }

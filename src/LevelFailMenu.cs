@@ -15,7 +15,7 @@ public class LevelFailMenu : MonoBehaviour
             respawn.SetActive(false);
         }
         UIManager.Instance.DisableHudmenu();
-        // Pauses the game; Respawn or GameManager.Awake sets the scale back to 1.
+        // Pauses the game; Respawn, MainMenu or GameManager.Awake sets the scale back to 1.
         Time.timeScale=0;
     }
 
@@ -33,6 +33,7 @@ public class LevelFailMenu : MonoBehaviour
 
     public void MainMenu()
     {
+        Time.timeScale=1;
         Constants.scenetoload=0;
         UIManager.InstantitatePrefab("Loading");
         UIManager.SceneToLoad();

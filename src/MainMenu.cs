@@ -19,8 +19,6 @@ public class MainMenu : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // The pause and fail menus leave timeScale at 0 on the way back here.
-        Time.timeScale = 1;
         // Needs an object tagged "menumusic" that carries an AudioSource, or this throws.
         bgmusic = GameObject.FindGameObjectWithTag("menumusic").GetComponent<AudioSource>();
         // A missing key reads as 0, so on first launch music starts muted with the off sprite. Any

@@ -26,6 +26,7 @@ public class PausePanel : MonoBehaviour
     }
     public void MainhMenu()
     {
+        Time.timeScale = 1;
         Constants.scenetoload = 0;
         UIManager.InstantitatePrefab("Loading");
         UIManager.SceneToLoad();

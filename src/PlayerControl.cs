@@ -40,7 +40,7 @@ public class PlayerControl : MonoBehaviour
             {
                 if (rb.velocity.magnitude < 1)
                 {
-                    // Skips spawning when a fail menu already exists, such as one queued by water.
+                    // Skips spawning when a fail menu already exists.
                     if (FindObjectOfType<LevelFailMenu>() == null)
                     {
                         StartCoroutine(UIManager.Instance.InstantitatePrefabWithDelay(1, LevelFailMenu));
@@ -65,8 +65,9 @@ public class PlayerControl : MonoBehaviour
             StartCoroutine(UIManager.Instance.InstantitatePrefabWithDelay(1, LevelClearMenu));
             AdsCallerManager.Instance.IntestritialAdCall();
         }
-        if (other.gameObject.CompareTag("water"))
+        if (other.gameObject.CompareTag("water") && !Constants.oncefall)
         {
+            Constants.oncefall = true;
 
             RCC_Camera.instance.RemoveTarget();
             Instantiate(watersplash, transform.position, Quaternion.identity);

@@ -122,14 +122,14 @@ public class JobTests
 	public void WaterFailsTheLevel()
 	{
 		Level(1);
-		Run("touch Car Water", "wait 0.9");
+		Run("touch Car Water", "touch Car Water", "wait 0.5", "touch Car Wall", "wait 0.4");
 		Assert.Null(RCC_Camera.instance.target);
 		Assert.NotNull(Go("WaterSplash"));
 		Assert.True(Get<AudioSource>("Car").isPlaying);
 		Assert.Null(Go("HUD") ?? Go("LevelFailMenu"));
 		Assert.Equal(1, Said("interstitial"));
 		Run("wait 0.2");
-		Assert.NotNull(Go("LevelFailMenu"));
+		Assert.Equal(1, Count("LevelFailMenu"));
 	}
 
 	[Fact]
@@ -176,6 +176,7 @@ public class JobTests
 		Run("touch Car Parking", "wait 1.1", "click MainMenu");
 		Assert.Equal("Menu", Scene);
 		Level(15);
+		Assert.NotNull(Go("Level15"));
 		Run("touch Car Parking", "wait 1.1", "click Next");
 		Assert.Equal(14, PlayerPrefs.GetInt("unlocklevels"));
 		Assert.Equal("Menu", Scene);
@@ -202,7 +203,7 @@ public class JobTests
 		Run("touch Car Wall", "wait 1.1");
 		Assert.Null(Go("Respawn"));
 		Run("click MainMenu");
-		Assert.Equal("Menu", Scene);
+		Assert.Equal(("Menu", 1f), (Scene, Time.timeScale));
 	}
 
 	[Fact]
