@@ -27,7 +27,7 @@ public class GameManager : MonoBehaviour
     void Start()
     {
         // The int Range excludes the max, so rand is 1 or 2, giving snow or desert evenly.
-        rand=Mathf.FloorToInt(UnityEngine.Random.Range(1, 3));
+        rand=UnityEngine.Random.Range(1, 3);
 
         carbody=GameObject.FindGameObjectWithTag("carbody");
         bgmusic=GameObject.FindGameObjectWithTag("hudmenu").GetComponent<AudioSource>();

@@ -176,7 +176,6 @@ public record struct Rect(float x, float y, float width, float height);
 
 public static class Mathf
 {
-	public static int FloorToInt(float f) => (int)MathF.Floor(f);
 	public static float Clamp(float value, float min, float max) => Math.Clamp(value, min, max);
 }
 
