@@ -11,12 +11,10 @@ public class MenuSceneLoader : MonoBehaviour
 
     void Awake()
     {
-		{
-			if (m_Go == null)
-			{   
-			    // m_Go starts null on a new component, so each loader instantiates the menu once.
-			    m_Go = Instantiate(menuUI);
-			}
+		if (m_Go == null)
+		{   
+		    // m_Go starts null on a new component, so each loader instantiates the menu once.
+		    m_Go = Instantiate(menuUI);
 		}
     }   
 }
